@@ -29,5 +29,6 @@ public class BlockQuest : MonoBehaviour {
 	#endregion
 	
 	public void RecycleBlock(){
+		this.gameObject.SetActive(false);
 	}
 }
