@@ -97,7 +97,7 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 	}
 	
 	public void Check (int blockId) {
-		int value = GenerateNumbers.Instance.POOL_Numbers[blockId].value;
+		int value = blockId;
 		if (value == lst_Quest[currentQuest]) {
 			//---True
 			GenerateNumbers.Instance.ShowResult(true, blockId);

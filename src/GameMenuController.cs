@@ -31,6 +31,7 @@ public class GameMenuController : MonoBehaviour {
 	void Start () {
 		UpdateHint();
 		
+		AdsController.Instance.init();
 		AdsController.Instance.HideAdmobBanner();
 		//Chartboost
 		ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);

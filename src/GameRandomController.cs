@@ -40,7 +40,7 @@ public class GameRandomController : MonoBehaviour, GamePlayInterface
 
     public void Check(int blockId)
     {
-        var value = GenerateNumbers.Instance.POOL_Numbers[blockId].value;
+        var value = blockId;
         if (value == quest_number)
         {
             // Removing the found number stops it being asked again. A Count of 0 ends the game.

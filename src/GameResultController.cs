@@ -57,7 +57,7 @@ public class GameResultController : MonoBehaviour, GamePlayInterface
 
     public void Check(int  blockId)
     {
-        var value = GenerateNumbers.Instance.POOL_Numbers[blockId].value;
+        var value = blockId;
         if (value == quest_number)
         {
             lst_Numbers.Remove(value);

@@ -40,7 +40,7 @@ public class GameReverseController : MonoBehaviour, GamePlayInterface
 
     public void Check(int blockId)
     {
-        var value = GenerateNumbers.Instance.POOL_Numbers[blockId].value;
+        var value = blockId;
         if (value == quest_number)
         {
             lst_Numbers.Remove(value);

@@ -28,7 +28,7 @@ public class GameStepUpController : MonoBehaviour, GamePlayInterface
 
     public void Check(int blockId)
     {
-        var value = GenerateNumbers.Instance.POOL_Numbers[blockId].value;
+        var value = blockId;
         if (value == quest_number)
         {
             GenerateNumbers.Instance.ShowResult(true, blockId);

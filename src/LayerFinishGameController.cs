@@ -40,7 +40,7 @@ public class LayerFinishGameController : MonoBehaviour
 
     /// <summary>
     /// Lower is better. A stored score below the new one stays best. An equal or lower new score is
-    /// saved and flagged as best.
+    /// saved, flagged as best and posted to its leaderboard. A stored 0 counts as no best yet.
     /// </summary>
     public void FinishGame(int gMode, int gDifficult, int score)
     {
@@ -72,7 +72,7 @@ public class LayerFinishGameController : MonoBehaviour
 
         int tmp_score = GameDatas.Instance.getHighscore(gMode, gDifficult);
         // With 120 stored, a new 150 leaves 120 as best, while a new 95 replaces it.
-        if (tmp_score < score)
+        if (tmp_score != 0 && tmp_score < score)
         {
             if (tmp_score < 10000)
             {
@@ -98,6 +98,7 @@ public class LayerFinishGameController : MonoBehaviour
             best_digit_3 = time_digit_3;
             obj_best.SetActive(true);
             GameDatas.Instance.setHighscore(gMode, gDifficult, score);
+            GameSocialController.Instance.PostScoreGP(gMode, gDifficult, score);
         }
         spr_best_digit_0.sprite = ResourcesManager.Instance.SP_Digit[best_digit_0];
         spr_best_digit_1.sprite = ResourcesManager.Instance.SP_Digit[best_digit_1];

@@ -241,16 +241,22 @@ public class LayerSelectController : MonoBehaviour
         switch (gMode)
         {
             case 0:
+                gui_textMode.text = "Mode: Step Up";
                 break;
             case 1:
+                gui_textMode.text = "Mode: Random";
                 break;
             case 2:
+                gui_textMode.text = "Mode: Reverse";
                 break;
             case 3:
+                gui_textMode.text = "Mode: Timed";
                 break;
             case 4:
+                gui_textMode.text = "Mode: Result";
                 break;
             case 5:
+                gui_textMode.text = "Mode: Array";
                 break;
         }
     }
@@ -260,10 +266,13 @@ public class LayerSelectController : MonoBehaviour
         switch (gDifficult)
         {
             case 0:
+                gui_textDifficult.text = "Difficult: Normal";
                 break;
             case 1:
+                gui_textDifficult.text = "Difficult: Quarter";
                 break;
             case 2:
+                gui_textDifficult.text = "Difficult: Appear";
                 break;
         }
     }
@@ -279,7 +288,7 @@ public class LayerSelectController : MonoBehaviour
         scene_Play.SetActive(true);
         GamePlayController.Instance.game_mode = (GamePlayController.GMode)gMode;
         GamePlayController.Instance.game_difficult = (GamePlayController.GDifficult)gDifficult;
-        GamePlayController.Instance.isTimePlus = true;
+        GamePlayController.Instance.isTimePlus = isTimePlus;
         isTimePlus = false;
         GamePlayController.Instance.StartGame();
         scene_GameMenu.SetActive(false);
