@@ -215,7 +215,7 @@ public class Scene {
 	//========================================= What is shown =========================================
 
 	static string Shown(SpriteRenderer renderer){
-		return renderer.gameObject.activeInHierarchy && renderer.sprite != null ? renderer.sprite.name : " ";
+		return renderer.sprite != null ? renderer.sprite.name : " ";
 	}
 
 	/// <summary>

@@ -60,14 +60,15 @@ public abstract class Player : IDisposable {
 	protected int Asked => int.Parse(scene.Quest());
 
 	/// <summary>
-	/// Taps each asked number until the finish panel is up; the numbers asked, in order.
+	/// Taps each asked number, 63 at most, until the finish panel is up; the numbers asked, in order.
 	/// </summary>
 	protected int[] PlayToFinish(){
 		var asked = new System.Collections.Generic.List<int>();
-		while(!scene.layerFinish.gameObject.activeInHierarchy){
+		while(asked.Count < 63 && !scene.layerFinish.gameObject.activeInHierarchy){
 			asked.Add(Asked);
 			TapValue(Asked);
 		}
+		Assert.True(scene.layerFinish.obj_Finish.activeInHierarchy, "no finish panel");
 		return asked.ToArray();
 	}
 
