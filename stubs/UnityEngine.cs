@@ -69,7 +69,10 @@ namespace UnityEngine {
 		}
 
 		static void Send(GameObject target, string message){
-			foreach(var behaviour in target?.components.OfType<MonoBehaviour>().ToList() ?? new List<MonoBehaviour>()){
+			if(target == null){
+				return;
+			}
+			foreach(var behaviour in target.components.OfType<MonoBehaviour>().ToList()){
 				Call(behaviour, message);
 			}
 		}
