@@ -214,7 +214,7 @@ public class Scene {
 
 	//========================================= What is shown =========================================
 
-	static string Shown(SpriteRenderer renderer){
+	public static string Shown(SpriteRenderer renderer){
 		return renderer.sprite != null ? renderer.sprite.name : " ";
 	}
 

@@ -161,7 +161,9 @@ namespace UnityEngine {
 		/// </summary>
 		public void SetActive(bool value){
 			activeSelf = value;
-			Engine.StopCoroutines(c => !c.owner.gameObject.activeInHierarchy);
+			if(!value){
+				Engine.StopCoroutines(c => !c.owner.gameObject.activeInHierarchy);
+			}
 		}
 
 		public T AddComponent<T>() where T : Component, new(){

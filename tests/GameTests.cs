@@ -37,9 +37,9 @@ public class GameTests : Player {
 		Tap("btn_Hint");
 		var hinted = TileOf(Asked);
 		Run(4.8f);
-		Assert.Equal("shown", Shown(hinted.spr_block));
+		Assert.Equal("shown", Scene.Shown(hinted.spr_block));
 		Run(0.3f);
-		Assert.Equal("plain", Shown(hinted.spr_block));
+		Assert.Equal("plain", Scene.Shown(hinted.spr_block));
 		var asked = new HashSet<int> { Asked };
 		for(int change = 0; change < 4; change++){
 			Run(5);
@@ -55,7 +55,7 @@ public class GameTests : Player {
 		int a = int.Parse(quest[0]), b = int.Parse(quest[2]);
 		int result = quest[1] == "+" ? a + b : a - b;
 		TapValue(result);
-		Assert.Equal("shown", Shown(TileOf(result).spr_block));
+		Assert.Equal("shown", Scene.Shown(TileOf(result).spr_block));
 		Assert.NotEqual(string.Join(" ", quest), scene.Quest());
 	}
 
@@ -67,12 +67,12 @@ public class GameTests : Player {
 			var list = scene.Quest().Split(' ').Select(int.Parse).ToArray();
 			sizes.Add(list.Length);
 			TapValue(list[0]);
-			Assert.Equal("plain", Shown(TileOf(list[0]).spr_block));
+			Assert.Equal("plain", Scene.Shown(TileOf(list[0]).spr_block));
 			Run(list.Length);
 			Assert.Equal("", scene.Quest());
 			if(sizes.Count == 1){
 				TapValue(list[1]);
-				Assert.Equal("wrong", Shown(TileOf(list[1]).spr_block));
+				Assert.Equal("wrong", Scene.Shown(TileOf(list[1]).spr_block));
 				Run(0.75f);
 			}
 			foreach(var number in list){
@@ -104,13 +104,13 @@ public class GameTests : Player {
 	public void A_wrong_tap_marks_the_tile_for_0_7_seconds_and_a_right_one_removes_it(){
 		Play("StepUp");
 		TapValue(2);
-		Assert.Equal("wrong", Shown(TileOf(2).spr_block));
+		Assert.Equal("wrong", Scene.Shown(TileOf(2).spr_block));
 		Assert.Equal(1, Asked);
 		Run(0.75f);
-		Assert.Equal("plain", Shown(TileOf(2).spr_block));
+		Assert.Equal("plain", Scene.Shown(TileOf(2).spr_block));
 		Assert.True(TileOf(2).gameObject.activeInHierarchy);
 		TapValue(1);
-		Assert.Equal("shown", Shown(TileOf(1).spr_block));
+		Assert.Equal("shown", Scene.Shown(TileOf(1).spr_block));
 		Run(0.75f);
 		Assert.False(TileOf(1).gameObject.activeInHierarchy);
 		Assert.Equal(2, Asked);
@@ -120,16 +120,16 @@ public class GameTests : Player {
 	public void Hint_spends_one_to_show_the_asked_tile_and_waits_for_it_to_be_tapped(){
 		Play("StepUp", "Normal", ("Hint", 2));
 		Tap("btn_Hint");
-		Assert.Equal("shown", Shown(TileOf(1).spr_block));
+		Assert.Equal("shown", Scene.Shown(TileOf(1).spr_block));
 		Assert.Equal("01", Scene.Digits(scene.buttonHint, "spr_digit_"));
 		Tap("btn_Hint");
 		Assert.Equal(1, PlayerPrefs.GetInt("Hint"));
 		TapValue(1);
 		Tap("btn_Hint");
-		Assert.Equal("shown", Shown(TileOf(2).spr_block));
+		Assert.Equal("shown", Scene.Shown(TileOf(2).spr_block));
 		TapValue(2);
 		Tap("btn_Hint");
-		Assert.Equal("plain", Shown(TileOf(3).spr_block));
+		Assert.Equal("plain", Scene.Shown(TileOf(3).spr_block));
 		Assert.Equal(0, PlayerPrefs.GetInt("Hint"));
 	}
 }

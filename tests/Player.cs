@@ -74,8 +74,6 @@ public abstract class Player : IDisposable {
 
 	protected int Count(string line) => output.ToString().Split('\n').Count(l => l.TrimEnd() == line);
 
-	protected string Shown(SpriteRenderer renderer) => renderer.sprite?.name;
-
 	public void Dispose(){
 		File.Delete(prefs);
 	}
