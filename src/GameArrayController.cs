@@ -9,6 +9,7 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 	private int numOfQuest;
 	private int currentQuest;
 	private float timeFlash;
+	private IEnumerator waitToHide;
 	
 	int index = -1;
 	public void PrepareGame () {
@@ -88,7 +89,8 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 		{
 			timeFlash += timeFlash*0.2f;
 		}
-		StartCoroutine(WaitToHideQuestboard());
+		waitToHide = WaitToHideQuestboard();
+		StartCoroutine(waitToHide);
 	}
 	
 	public void Hint () {
@@ -129,7 +131,7 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 	}
 	
 	public void HideQuestBoard () {
-		StopCoroutine(WaitToHideQuestboard());
+		StopCoroutine(waitToHide);
 		QuestboardController.Instance.HideQuestboard();
 	}
 	

@@ -49,6 +49,7 @@ public class LayerFinishGameController : MonoBehaviour
         obj_Pause.SetActive(false);
         obj_Finish.SetActive(true);
         isRewarded = false;
+        btn_3Hint.SetActive(true);
         // Same digit split as on the best screen: 1234 shows 1, 2, 3, 4, and 10000 or more shows
         // 9999.
         if (score < 10000)
