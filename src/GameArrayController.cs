@@ -98,11 +98,10 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 		GenerateNumbers.Instance.ShowHint(lst_Quest[currentQuest]);
 	}
 	
-	public void Check (int blockId) {
-		int value = blockId;
+	public void Check (int value) {
 		if (value == lst_Quest[currentQuest]) {
 			//---True
-			GenerateNumbers.Instance.ShowResult(true, blockId);
+			GenerateNumbers.Instance.ShowResult(true, value);
 			
 			// After the last number of a quest, start the next quest or finish.
 			if(currentQuest < numOfQuest-1){
@@ -117,7 +116,7 @@ public class GameArrayController : MonoBehaviour, GamePlayInterface {
 			}
 		}else{
 			//--False
-			GenerateNumbers.Instance.ShowResult(false, blockId);
+			GenerateNumbers.Instance.ShowResult(false, value);
 		}
 	}
 	

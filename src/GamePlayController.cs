@@ -213,10 +213,10 @@ public class GamePlayController : MonoBehaviour {
 		gamePlay.Hint();
 	}
 	
-	public void CheckQuest (int blockId) {
+	public void CheckQuest (int value) {
 		// Taps count only after the numbers hide and before the game finishes.
 		if(isReady && !isFinish){
-			gamePlay.Check(blockId);
+			gamePlay.Check(value);
 		}
 	}
 	

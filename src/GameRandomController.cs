@@ -38,14 +38,13 @@ public class GameRandomController : MonoBehaviour, GamePlayInterface
         GenerateNumbers.Instance.ShowHint(quest_number);
     }
 
-    public void Check(int blockId)
+    public void Check(int value)
     {
-        var value = blockId;
         if (value == quest_number)
         {
             // Removing the found number stops it being asked again. A Count of 0 ends the game.
             lst_Numbers.Remove(quest_number);
-            GenerateNumbers.Instance.ShowResult(true, blockId);
+            GenerateNumbers.Instance.ShowResult(true, value);
             if (lst_Numbers.Count > 0)
             {
                 NextQuest();
@@ -57,7 +56,7 @@ public class GameRandomController : MonoBehaviour, GamePlayInterface
         }
         else
         {
-            GenerateNumbers.Instance.ShowResult(false, blockId);
+            GenerateNumbers.Instance.ShowResult(false, value);
         }
     }
 

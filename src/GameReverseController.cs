@@ -38,13 +38,12 @@ public class GameReverseController : MonoBehaviour, GamePlayInterface
         GenerateNumbers.Instance.ShowHint(quest_number);
     }
 
-    public void Check(int blockId)
+    public void Check(int value)
     {
-        var value = blockId;
         if (value == quest_number)
         {
             lst_Numbers.Remove(value);
-            GenerateNumbers.Instance.ShowResult(true, blockId);
+            GenerateNumbers.Instance.ShowResult(true, value);
             if (lst_Numbers.Count > 0)
             {
                 NextQuest();
@@ -56,7 +55,7 @@ public class GameReverseController : MonoBehaviour, GamePlayInterface
         }
         else
         {
-            GenerateNumbers.Instance.ShowResult(false, blockId);
+            GenerateNumbers.Instance.ShowResult(false, value);
         }
     }
 

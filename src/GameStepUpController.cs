@@ -26,12 +26,11 @@ public class GameStepUpController : MonoBehaviour, GamePlayInterface
         GenerateNumbers.Instance.ShowHint(quest_number);
     }
 
-    public void Check(int blockId)
+    public void Check(int value)
     {
-        var value = blockId;
         if (value == quest_number)
         {
-            GenerateNumbers.Instance.ShowResult(true, blockId);
+            GenerateNumbers.Instance.ShowResult(true, value);
             // A correct tap on 63 ends the game. Below 63, the next number is asked.
             if (quest_number < 63)
             {
@@ -44,7 +43,7 @@ public class GameStepUpController : MonoBehaviour, GamePlayInterface
         }
         else
         {
-            GenerateNumbers.Instance .ShowResult(false, blockId);
+            GenerateNumbers.Instance.ShowResult(false, value);
         }
     }
 
