@@ -204,10 +204,10 @@ public class BlockNumber : MonoBehaviour {
 	
 	IEnumerator WaitToReset () {
 		yield return new WaitForSeconds(0.7f);
-		Resetblock();
+		ResetBlock();
 	}
 	
-	public void Resetblock(){
+	public void ResetBlock(){
 		spr_block.sprite = ResourcesManager.Instance.SP_Block[0];
 	}
 	#endregion

@@ -81,7 +81,7 @@ public class GenerateNumbers : MonoBehaviour
         if (currentHint != -1)
         {
             POOL_Numbers[currentHint].isHint = false;
-            POOL_Numbers[currentHint].Resetblock();
+            POOL_Numbers[currentHint].ResetBlock();
             currentHint = -1;
         }
     }

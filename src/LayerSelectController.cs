@@ -39,8 +39,8 @@ public class LayerSelectController : MonoBehaviour
     {
         if (Input.GetMouseButton(0))
         {
-            Vector2 tchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            TouchBegan(tchPos);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            TouchBegan(touchPos);
         }
 
         // On Android the back key arrives as Escape; it only acts while the menu is active.
