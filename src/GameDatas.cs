@@ -43,7 +43,7 @@ public class GameDatas {
 	#region Highscore
 	public void setHighscore(int modeId, int difficultId, int value){
 		// The key joins mode and difficulty, so mode 5 and difficulty 2 give "Highscore52".
-		string str_Highscore = "Highscore" + modeId.ToString() + "" + difficultId.ToString(); 
+		string str_Highscore = "Highscore" + modeId.ToString() + difficultId.ToString(); 
 		PlayerPrefs.SetInt(str_Highscore, value);
 
 		// Every highscore save also counts up HighscoreTimes, which feeds achievement 1.
@@ -53,7 +53,7 @@ public class GameDatas {
 	}
 	
 	public int getHighscore(int modeId, int difficultId){
-		string str_Highscore = "Highscore" + modeId.ToString() + "" + difficultId.ToString(); 
+		string str_Highscore = "Highscore" + modeId.ToString() + difficultId.ToString(); 
 		return PlayerPrefs.GetInt(str_Highscore);
 	}
 
